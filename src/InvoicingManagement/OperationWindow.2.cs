@@ -581,16 +581,5 @@ namespace InvoicingManagement
         }
         #endregion
         #endregion
-
-        #region SQL文本转义
-        /// <summary>
-        /// The value is quoted as a SQL string literal by doubling each single quote, e.g. O'Neil
-        /// becomes O''Neil. Null becomes an empty string.
-        /// </summary>
-        private static string EscapeSqlText(object value)
-        {
-            return value == null ? "" : value.ToString().Replace("'", "''");
-        }
-        #endregion
     }
 }

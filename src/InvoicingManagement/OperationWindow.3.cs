@@ -18,14 +18,6 @@ namespace InvoicingManagement
     //入库Invoice
     public partial class OperationWindow : Form
     {
-        //SQL文本值中的单引号转义
-        private static string EscapeSqlText(object value)
-        {
-            // Replaces each single quote with two, so free text stays inside its SQL literal; a
-            // null value becomes an empty string. Example: O'Neil is written as O''Neil.
-            return value == null ? "" : value.ToString().Replace("'", "''");
-        }
-
         //入库保存按钮
         private void storageSaveBt_Click(object sender, EventArgs e)
         {

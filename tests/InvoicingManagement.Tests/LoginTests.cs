@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace InvoicingManagement.Tests
+{
+    public class LoginTests : ProgramTest
+    {
+        private static MainWindow Start()
+        {
+            MainWindow login = new MainWindow(new[] { "-dormetia" });
+            login.Show();
+            return login;
+        }
+
+        private static List<string> LogIn(MainWindow login, string password)
+        {
+            Get<TextBox>(login, "userPasswordBox").Text = password;
+            return Dialogs(() => Call(login, "loginBtn_Click", null, EventArgs.Empty));
+        }
+
+        [Fact]
+        public void StartListsTheUsersOfTheDatabase()
+        {
+            MainWindow login = Start();
+            Assert.Equal(new[] { "admin" }, (List<string>)Get<ComboBox>(login, "userNameComboBox").DataSource);
+        }
+
+        [Fact]
+        public void RightPasswordOpensTheMainWindowOnTheSalesTab()
+        {
+            MainWindow login = Start();
+            Assert.Empty(LogIn(login, "123456"));
+            OperationWindow main = Application.OpenForms.OfType<OperationWindow>().Single();
+            Assert.False(login.Visible);
+            Assert.Equal("销售", Get<TabControl>(main, "operationTabC").SelectedTab.Text);
+            Assert.Equal(3, Get<DataGridView>(main, "sellGoodsDGV").RowCount);
+            Assert.Equal(2, Get<DataGridView>(main, "sellMemberDGV").RowCount);
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefused()
+        {
+            MainWindow login = Start();
+            Assert.Equal(new[] { "密码错误" }, LogIn(login, "654321"));
+            Assert.Empty(Application.OpenForms.OfType<OperationWindow>());
+        }
+    }
+}

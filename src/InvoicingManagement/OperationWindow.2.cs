@@ -107,10 +107,12 @@ namespace InvoicingManagement
                 storageInvoicesDGV.Columns[0].ReadOnly = true;
                 storageInvoicesDGV.Columns[1].Name = "单价";
                 storageInvoicesDGV.Columns[1].Width = 75;
-                storageInvoicesDGV.Columns[1].ReadOnly = true;
+                // Mono locks every cell of a read-only column, so only the blank new row's price and
+                // quantity are locked here; the lines added to the order open theirs.
+                storageInvoicesDGV.Rows[storageInvoicesDGV.NewRowIndex].Cells[1].ReadOnly = true;
                 storageInvoicesDGV.Columns[2].Name = "数量";
                 storageInvoicesDGV.Columns[2].Width = 60;
-                storageInvoicesDGV.Columns[2].ReadOnly = true;
+                storageInvoicesDGV.Rows[storageInvoicesDGV.NewRowIndex].Cells[2].ReadOnly = true;
                 storageInvoicesDGV.Columns[3].Name = "合计";
                 storageInvoicesDGV.Columns[3].Width = 150;
                 storageInvoicesDGV.Columns[3].ReadOnly = true;
@@ -540,6 +542,15 @@ namespace InvoicingManagement
         #endregion
 
         #region 计算小计
+        //开始编辑单价、数量等单元格（入库与销售清单）
+        private void invoicesDGV_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            // Mono parses an edit with the type of the cell's value, so a quantity set as 1 would
+            // refuse "2.5" or "abc" and stay in edit. As text, the edit reaches CellEndEdit's check.
+            DataGridView DGV = (DataGridView)sender;
+            DGV.CurrentCell.Value = Convert.ToString(DGV.CurrentCell.Value);
+        }
+
         private void storageInvoicesDGV_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             storageInvoicesDGV.CurrentRow.Cells[1].Style.BackColor = Color.LightGreen;

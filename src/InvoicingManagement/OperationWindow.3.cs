@@ -647,12 +647,12 @@ namespace InvoicingManagement
             if (memberName == "")
             {
                 //显示底部账单 查询结果的销售账单
-                showMessages(sellRecordDGV, string.Format("SELECT OrderNumber,OrderDate, Recorder, Member, TotalAmount, Unpaid, sellRemarks FROM sellBill WHERE Unpaid < 0 AND OrderDate <= '{0}'", sellUnpaidDTP.Text), 7);
+                showMessages(sellRecordDGV, string.Format("SELECT OrderNumber,OrderDate, Recorder, Member, TotalAmount, TotalCost, Unpaid, sellRemarks FROM sellBill WHERE Unpaid < 0 AND OrderDate <= '{0}'", sellUnpaidDTP.Text), 8);
             }
             else
             {
                 //显示底部账单 查询结果的销售账单
-                showMessages(sellRecordDGV, string.Format("SELECT OrderNumber,OrderDate, Recorder, Member, TotalAmount, Unpaid, sellRemarks FROM sellBill WHERE Unpaid < 0 AND OrderDate <= '{0}' AND Member LIKE '%{1}%'", sellUnpaidDTP.Text, EscapeSqlText(memberName)), 7);
+                showMessages(sellRecordDGV, string.Format("SELECT OrderNumber,OrderDate, Recorder, Member, TotalAmount, TotalCost, Unpaid, sellRemarks FROM sellBill WHERE Unpaid < 0 AND OrderDate <= '{0}' AND Member LIKE '%{1}%'", sellUnpaidDTP.Text, EscapeSqlText(memberName)), 8);
             }
             // Clears details from a bill that may no longer be listed.
             sellDetailRecordDGV.Rows.Clear();

@@ -545,6 +545,7 @@ namespace InvoicingManagement
             this.storageInvoicesDGV.Name = "storageInvoicesDGV";
             this.storageInvoicesDGV.Size = new Size(610, 380);
             this.storageInvoicesDGV.CellEndEdit += new DataGridViewCellEventHandler(this.storageInvoicesDGV_CellEndEdit);
+            this.storageInvoicesDGV.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.invoicesDGV_CellBeginEdit);
             // 
             // label6
             // 
@@ -889,6 +890,7 @@ namespace InvoicingManagement
             this.sellInvoicesDGV.Name = "sellInvoicesDGV";
             this.sellInvoicesDGV.Size = new Size(615, 350);
             this.sellInvoicesDGV.CellEndEdit += new DataGridViewCellEventHandler(this.sellInvoicesDGV_CellEndEdit);
+            this.sellInvoicesDGV.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.invoicesDGV_CellBeginEdit);
             // 
             // label16
             // 

@@ -375,14 +375,15 @@ namespace InvoicingManagement
             sellInvoicesDGV.Columns[0].ReadOnly = true;
             sellInvoicesDGV.Columns[1].Name = "单价";
             sellInvoicesDGV.Columns[1].Width = 75;
-            sellInvoicesDGV.Columns[1].ReadOnly = true;
+            // As on the stock-in tab: a read-only column would lock the added lines under Mono.
+            sellInvoicesDGV.Rows[sellInvoicesDGV.NewRowIndex].Cells[1].ReadOnly = true;
             sellInvoicesDGV.Columns[2].Name = "数量";
             sellInvoicesDGV.Columns[2].Width = 60;
-            sellInvoicesDGV.Columns[2].ReadOnly = true;
+            sellInvoicesDGV.Rows[sellInvoicesDGV.NewRowIndex].Cells[2].ReadOnly = true;
             sellInvoicesDGV.Columns[3].Name = "商品折扣";
             sellInvoicesDGV.Columns[3].Width = 78;
             sellInvoicesDGV.Columns[3].HeaderCell.Style.Font = new Font("UTF-8", 8);
-            sellInvoicesDGV.Columns[3].ReadOnly = true;
+            sellInvoicesDGV.Rows[sellInvoicesDGV.NewRowIndex].Cells[3].ReadOnly = true;
             sellInvoicesDGV.Columns[4].Name = "合计";
             sellInvoicesDGV.Columns[4].Width = 75;
             sellInvoicesDGV.Columns[4].ReadOnly = true;

@@ -39,6 +39,11 @@ namespace InvoicingManagement.Tests
             {
                 File.Delete(file);
             }
+            // The window backs invoicing.db up at start into this folder, relative to the current directory.
+            if (Directory.Exists("C:\\示例数据备份"))
+            {
+                Directory.Delete("C:\\示例数据备份", true);
+            }
         }
 
         /// <summary>The main window as the login opens it, for the given user.</summary>

@@ -168,7 +168,9 @@ namespace hangNamespace
             {
                 using (WebClient client = new WebClient())
                 {
-                    pictureBox.Image = Image.FromStream(new MemoryStream(client.DownloadData(url)));
+                    Image image = Image.FromStream(new MemoryStream(client.DownloadData(url)));
+                    //下载在后台线程，图片交给界面线程显示
+                    pictureBox.BeginInvoke((MethodInvoker)(() => pictureBox.Image = image));
                 }
             }
             catch

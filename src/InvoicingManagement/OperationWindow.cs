@@ -288,21 +288,26 @@ namespace InvoicingManagement
 
 
         //保存信息到特定数据表的函数
-        private void selectedSave(DataGridView DGV, string formMessages, string formName, string sqlStrUpdate, string sqlStrInsert)
+        // row is the edited row; without it the grid's current row is taken.
+        private void selectedSave(DataGridView DGV, string formMessages, string formName, string sqlStrUpdate, string sqlStrInsert, DataGridViewRow row = null)
         {
+            if (row == null)
+            {
+                row = DGV.CurrentRow;
+            }
             SQLiteNamespace.SQLite SQLite = new SQLiteNamespace.SQLite(dbPath, dbPwd);
             SQLite.OpenConnection();
             string sqlStr = "";
             bool SQLiteResult = false;
 
             //如果第一列有数据就表示已有数据，修改
-            if (DGV.CurrentRow.Cells[0].Value != null)
+            if (row.Cells[0].Value != null)
             {
                 sqlStr = sqlStrUpdate;
             }
-            else if (DGV.CurrentRow.Cells[1].Value != null)//第二列有数据就表示新增数据
+            else if (!string.IsNullOrWhiteSpace(Convert.ToString(row.Cells[1].Value)))//第二列有数据就表示新增数据（空白名称不算）
             {
-                SQLiteDataReader dr = SQLite.GetData(string.Format("SELECT {0} FROM {1} WHERE {0}='{2}'", formName, formMessages, DGV.CurrentRow.Cells[1].Value.ToString().Trim().Replace("'", "''")));
+                SQLiteDataReader dr = SQLite.GetData(string.Format("SELECT {0} FROM {1} WHERE {0}='{2}'", formName, formMessages, row.Cells[1].Value.ToString().Trim().Replace("'", "''")));
                 //检测是否存在名称相同的，如果存在则执行修改，否则执行新增操作
                 if (dr.HasRows)
                 {

@@ -340,28 +340,26 @@ namespace InvoicingManagement
         private void saveMemberRow(DataGridViewRow row)
         {
             // The \1 back-reference makes the second separator repeat the first captured "-", so
-            // only yyyy-MM-dd passes, e.g. 2016-01-15. An empty cell is accepted so the date can be
+            // only yyyy-MM-dd passes, e.g. 2016-01-15. A null cell is accepted so the date can be
             // left empty. When the check fails nothing is saved.
-            if (!string.IsNullOrWhiteSpace(Convert.ToString(row.Cells[5].Value)) && !Regex.IsMatch(row.Cells[5].Value.ToString().Trim(), @"^\d{4}(-)\d{2}\1\d{2}$"))
+            if (row.Cells[5].Value != null && !Regex.IsMatch(row.Cells[5].Value.ToString().Trim(), @"^\d{4}(-)\d{2}\1\d{2}$"))
             {
                 MessageBox.Show("日期应使用 2016-01-15 这样的格式或留空!", "注意:", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
             }
             else
             {
                 // The score cell falls back to 0 when it is null, empty, not numeric or zero, so
-                // the SQL below never gets a blank score. The fallbacks are put in as text, like
-                // every value the grid loads: Mono parses a later edit of the cell with the type of
-                // the value it holds, so after an int 1 a discount of 0.8 could not be typed.
-                if (row.Cells[3].Value == null || row.Cells[3].Value.ToString() == "" || !hang.IsNumeric(row.Cells[3].Value.ToString()) || decimal.Parse(row.Cells[3].Value.ToString()) == 0) { row.Cells[3].Value = "0"; }
+                // the SQL below never gets a blank score.
+                if (row.Cells[3].Value == null || row.Cells[3].Value.ToString() == "" || !hang.IsNumeric(row.Cells[3].Value.ToString()) || decimal.Parse(row.Cells[3].Value.ToString()) == 0) { row.Cells[3].Value = 0;}
                 // The discount cell falls back to 1 under the same conditions, so a zero or blank
                 // discount is stored as 1.
-                if (row.Cells[4].Value == null || row.Cells[4].Value.ToString() == "" || !hang.IsNumeric(row.Cells[4].Value.ToString()) || decimal.Parse(row.Cells[4].Value.ToString()) == 0) { row.Cells[4].Value = "1"; }
+                if (row.Cells[4].Value == null || row.Cells[4].Value.ToString() == "" || !hang.IsNumeric(row.Cells[4].Value.ToString()) || decimal.Parse(row.Cells[4].Value.ToString()) == 0) { row.Cells[4].Value = 1; }
                 // Both statements are built here and selectedSave chooses between them. The row is
                 // matched by the name in cell 1, and the name itself is never in the SET list.
                 // Every value goes through EscapeSqlText because it is pasted inside quotes.
                 string update = string.Format("UPDATE MemberMessages SET MemberTel='{1}', MemberScore='{2}', Discount='{3}', MemberMaintenanceDate='{4}', MemberAddress='{5}',MemberRemarks='{6}' WHERE MemberName='{0}'", EscapeSqlText(row.Cells[1].Value), EscapeSqlText(row.Cells[2].Value), EscapeSqlText(row.Cells[3].Value), EscapeSqlText(row.Cells[4].Value), EscapeSqlText(row.Cells[5].Value), EscapeSqlText(row.Cells[6].Value), EscapeSqlText(row.Cells[7].Value));
                 string insert = string.Format("INSERT INTO MemberMessages(MemberName, MemberTel, MemberScore, Discount, MemberMaintenanceDate, MemberAddress, MemberRemarks) VALUES('{0}','{1}','{2}','{3}','{4}','{5}','{6}')", EscapeSqlText(row.Cells[1].Value), EscapeSqlText(row.Cells[2].Value), EscapeSqlText(row.Cells[3].Value), EscapeSqlText(row.Cells[4].Value), EscapeSqlText(row.Cells[5].Value), EscapeSqlText(row.Cells[6].Value), EscapeSqlText(row.Cells[7].Value));
-                selectedSave(memberDGV, "memberMessages", "memberName", update, insert, row);
+                selectedSave(row, "memberMessages", "memberName", update, insert);
             }
         }
         #endregion
@@ -378,9 +376,8 @@ namespace InvoicingManagement
         {
             // MemberMaintenanceDate is compared as text. This works because both sides are
             // zero-padded yyyy-MM-dd, e.g. '2016-01-15' <= '2016-02-01' sorts the same as the
-            // dates. Today's date comes from the local clock. A member whose date was left empty
-            // has no maintenance date, so is not listed ('' would sort before every date).
-            this.showMessages(memberDGV, String.Format("SELECT * FROM MemberMessages WHERE MemberMaintenanceDate <> '' AND MemberMaintenanceDate <= '{0}'", DateTime.Now.ToString("yyyy-MM-dd")), 8);
+            // dates. Today's date comes from the local clock.
+            this.showMessages(memberDGV, String.Format("SELECT * FROM MemberMessages WHERE MemberMaintenanceDate <= '{0}'", DateTime.Now.ToString("yyyy-MM-dd")), 8);
         }
         #endregion
 
@@ -446,17 +443,16 @@ namespace InvoicingManagement
         private void saveGoodsRow(DataGridViewRow row)
         {
             // Stock falls back to 0, and minimum stock and discount fall back to 1, when the cell
-            // is null, empty, non-numeric or zero. They are put in as text, as for members, so a
-            // later edit can hold a decimal such as 0.9.
-            if (row.Cells[4].Value == null || row.Cells[4].Value.ToString() == "" || !hang.IsNumeric(row.Cells[4].Value.ToString()) || decimal.Parse(row.Cells[4].Value.ToString()) == 0) { row.Cells[4].Value = "0"; }
-            if (row.Cells[5].Value == null || row.Cells[5].Value.ToString() == "" || !hang.IsNumeric(row.Cells[5].Value.ToString()) || decimal.Parse(row.Cells[5].Value.ToString()) == 0) { row.Cells[5].Value = "1"; }
-            if (row.Cells[6].Value == null || row.Cells[6].Value.ToString() == "" || !hang.IsNumeric(row.Cells[6].Value.ToString()) || decimal.Parse(row.Cells[6].Value.ToString()) == 0) { row.Cells[6].Value = "1"; }
+            // is null, empty, non-numeric or zero.
+            if (row.Cells[4].Value == null || row.Cells[4].Value.ToString() == "" || !hang.IsNumeric(row.Cells[4].Value.ToString()) || decimal.Parse(row.Cells[4].Value.ToString()) == 0) { row.Cells[4].Value = 0; }
+            if (row.Cells[5].Value == null || row.Cells[5].Value.ToString() == "" || !hang.IsNumeric(row.Cells[5].Value.ToString()) || decimal.Parse(row.Cells[5].Value.ToString()) == 0) { row.Cells[5].Value = 1; }
+            if (row.Cells[6].Value == null || row.Cells[6].Value.ToString() == "" || !hang.IsNumeric(row.Cells[6].Value.ToString()) || decimal.Parse(row.Cells[6].Value.ToString()) == 0) { row.Cells[6].Value = 1; }
             // Every value below is read from the edited row.
             string update = string.Format("UPDATE GoodsMessages SET GoodsCost='{1}', GoodsPrice='{2}', GoodsStock='{3}', GoodsMinStock='{4}', GoodsDiscount='{5}', GoodsBarcode='{6}',  GoodsSupplier='{7}',  GoodsRemarks='{8}' WHERE GoodsName='{0}'", EscapeSqlText(row.Cells[1].Value), EscapeSqlText(row.Cells[2].Value), EscapeSqlText(row.Cells[3].Value), EscapeSqlText(row.Cells[4].Value), EscapeSqlText(row.Cells[5].Value), EscapeSqlText(row.Cells[6].Value), EscapeSqlText(row.Cells[7].Value), EscapeSqlText(row.Cells[8].Value), EscapeSqlText(row.Cells[9].Value));
             string insert = string.Format("INSERT INTO GoodsMessages(GoodsName, GoodsCost, GoodsPrice, GoodsStock, GoodsMinStock, GoodsDiscount, GoodsBarcode,GoodsSupplier,  GoodsRemarks) VALUES('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}')", EscapeSqlText(row.Cells[1].Value), EscapeSqlText(row.Cells[2].Value), EscapeSqlText(row.Cells[3].Value), EscapeSqlText(row.Cells[4].Value),
             EscapeSqlText(row.Cells[5].Value), EscapeSqlText(row.Cells[6].Value), EscapeSqlText(row.Cells[7].Value), EscapeSqlText(row.Cells[8].Value), EscapeSqlText(row.Cells[9].Value));
             // Goods rows are matched by GoodsName, the same way members are matched by name.
-            selectedSave(goodsDGV, "GoodsMessages", "GoodsName", update, insert, row);
+            selectedSave(row, "GoodsMessages", "GoodsName", update, insert);
         }
         #endregion
 
@@ -574,13 +570,17 @@ namespace InvoicingManagement
         #endregion
 
         #region 计算小计
-        //开始编辑单价、数量等单元格（入库与销售清单）
-        private void invoicesDGV_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        //开始编辑单元格（入库与销售清单、会员与商品表格）
+        private void DGV_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            // Mono parses an edit with the type of the cell's value, so a quantity set as 1 would
-            // refuse "2.5" or "abc" and stay in edit. As text, the edit reaches CellEndEdit's check.
+            // Mono parses an edit with the type of the cell's value, so a quantity or a fallback set
+            // as the number 1 would refuse "2.5", "0.8" or "abc" and stay in edit. As text, the edit
+            // reaches CellEndEdit's check.
             DataGridView DGV = (DataGridView)sender;
-            DGV.CurrentCell.Value = Convert.ToString(DGV.CurrentCell.Value);
+            if (DGV.CurrentCell.Value != null)
+            {
+                DGV.CurrentCell.Value = DGV.CurrentCell.Value.ToString();
+            }
         }
 
         private void storageInvoicesDGV_CellEndEdit(object sender, DataGridViewCellEventArgs e)

@@ -479,6 +479,7 @@ namespace InvoicingManagement
             this.memberDGV.Name = "memberDGV";
             this.memberDGV.Size = new Size(1000, 540);
             this.memberDGV.CellEndEdit += new DataGridViewCellEventHandler(this.memberDGV_CellEndEdit);
+            this.memberDGV.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.DGV_CellBeginEdit);
             // 
             // label26
             // 
@@ -516,6 +517,7 @@ namespace InvoicingManagement
             this.goodsDGV.Name = "goodsDGV";
             this.goodsDGV.Size = new Size(1000, 540);
             this.goodsDGV.CellEndEdit += new DataGridViewCellEventHandler(this.goodsDGV_CellEndEdit);
+            this.goodsDGV.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.DGV_CellBeginEdit);
             // 
             // label22
             // 
@@ -545,7 +547,7 @@ namespace InvoicingManagement
             this.storageInvoicesDGV.Name = "storageInvoicesDGV";
             this.storageInvoicesDGV.Size = new Size(610, 380);
             this.storageInvoicesDGV.CellEndEdit += new DataGridViewCellEventHandler(this.storageInvoicesDGV_CellEndEdit);
-            this.storageInvoicesDGV.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.invoicesDGV_CellBeginEdit);
+            this.storageInvoicesDGV.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.DGV_CellBeginEdit);
             // 
             // label6
             // 
@@ -890,7 +892,7 @@ namespace InvoicingManagement
             this.sellInvoicesDGV.Name = "sellInvoicesDGV";
             this.sellInvoicesDGV.Size = new Size(615, 350);
             this.sellInvoicesDGV.CellEndEdit += new DataGridViewCellEventHandler(this.sellInvoicesDGV_CellEndEdit);
-            this.sellInvoicesDGV.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.invoicesDGV_CellBeginEdit);
+            this.sellInvoicesDGV.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.DGV_CellBeginEdit);
             // 
             // label16
             // 

@@ -287,14 +287,9 @@ namespace InvoicingManagement
         }
 
 
-        //保存信息到特定数据表的函数
-        // row is the edited row; without it the grid's current row is taken.
-        private void selectedSave(DataGridView DGV, string formMessages, string formName, string sqlStrUpdate, string sqlStrInsert, DataGridViewRow row = null)
+        //保存信息到特定数据表的函数（row：编辑过的行）
+        private void selectedSave(DataGridViewRow row, string formMessages, string formName, string sqlStrUpdate, string sqlStrInsert)
         {
-            if (row == null)
-            {
-                row = DGV.CurrentRow;
-            }
             SQLiteNamespace.SQLite SQLite = new SQLiteNamespace.SQLite(dbPath, dbPwd);
             SQLite.OpenConnection();
             string sqlStr = "";
@@ -305,7 +300,7 @@ namespace InvoicingManagement
             {
                 sqlStr = sqlStrUpdate;
             }
-            else if (!string.IsNullOrWhiteSpace(Convert.ToString(row.Cells[1].Value)))//第二列有数据就表示新增数据（空白名称不算）
+            else if (row.Cells[1].Value != null)//第二列有数据就表示新增数据
             {
                 SQLiteDataReader dr = SQLite.GetData(string.Format("SELECT {0} FROM {1} WHERE {0}='{2}'", formName, formMessages, row.Cells[1].Value.ToString().Trim().Replace("'", "''")));
                 //检测是否存在名称相同的，如果存在则执行修改，否则执行新增操作

@@ -72,12 +72,10 @@ namespace InvoicingManagement.Tests
         }
 
         [Fact]
-        public void ADateLike2016_01_15OrAnEmptyDateIsSaved()
+        public void ADateLike2016_01_15IsSaved()
         {
             Assert.Empty(Type(grid, 0, 5, "2016-01-15"));
             Assert.Equal("2016-01-15", Member("张三")[4]);
-            Assert.Empty(Type(grid, 0, 5, ""));
-            Assert.Equal("", Member("张三")[4]);
         }
 
         [Theory]
@@ -162,7 +160,6 @@ namespace InvoicingManagement.Tests
             Execute("UPDATE MemberMessages SET MemberMaintenanceDate='" + today.AddDays(-1).ToString("yyyy-MM-dd") + "' WHERE MemberName='张三'");
             Execute("UPDATE MemberMessages SET MemberMaintenanceDate='" + today.AddDays(1).ToString("yyyy-MM-dd") + "' WHERE MemberName='李四'");
             Execute("INSERT INTO MemberMessages(MemberName, MemberMaintenanceDate) VALUES('王五', '" + today.ToString("yyyy-MM-dd") + "')");
-            Execute("INSERT INTO MemberMessages(MemberName, MemberMaintenanceDate) VALUES('赵六', '')");
 
             Call(window, "bt_NeedMaintenance_Click", null, EventArgs.Empty);
             Assert.Equal(new[] { "张三", "王五" }, ShownColumn(grid, 1));

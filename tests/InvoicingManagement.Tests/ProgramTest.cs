@@ -69,11 +69,13 @@ namespace InvoicingManagement.Tests
         protected static List<string> Dialogs(Action action, DialogResult answer = DialogResult.OK)
         {
             List<string> texts = new List<string>();
+            HashSet<Form> answered = new HashSet<Form>();
             using (Timer timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    // Each box once: Mono can tick again while the box is closing.
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && answered.Add(f)).ToList())
                     {
                         texts.Add(Get<string>(form, "msgbox_text"));
                         form.DialogResult = answer;

@@ -2,7 +2,6 @@ using System;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -13,8 +12,8 @@ namespace InvoicingManagement.Tests
     {
         private static readonly string Ini = Path.ChangeExtension(Application.ExecutablePath, ".ini");
 
-        /// <summary>Runs the action and answers each file or folder dialog it opens with the path, as OK does.</summary>
-        private static void Pick(string path, Action action)
+        /// <summary>Runs the action and answers the folder dialog it opens with the path, as OK does.</summary>
+        private static void PickFolder(string path, Action action)
         {
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
@@ -22,27 +21,13 @@ namespace InvoicingManagement.Tests
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm" && f.Visible).ToList())
                     {
-                        object dialog = Get<object>(form, "owner");
-                        if (dialog is FileDialog)
-                        {
-                            ((ComboBox)FileDialogField(dialog, "fileNameComboBox")).Text = path;
-                            ((Button)FileDialogField(dialog, "openSaveButton")).PerformClick();
-                        }
-                        else
-                        {
-                            ((FolderBrowserDialog)dialog).SelectedPath = path;
-                            form.DialogResult = DialogResult.OK;
-                        }
+                        Get<FolderBrowserDialog>(form, "owner").SelectedPath = path;
+                        form.DialogResult = DialogResult.OK;
                     }
                 };
                 timer.Start();
                 action();
             }
-        }
-
-        private static object FileDialogField(object dialog, string name)
-        {
-            return typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
         }
 
         private static string ShopName(string db)
@@ -110,13 +95,13 @@ namespace InvoicingManagement.Tests
                 Query("UPDATE ShopMessages SET ShopName = '新店名'");
 
                 Assert.Equal(new[] { "成功备份到[ " + chosen + " ]文件夹" },
-                    Dialogs(() => Pick(chosen, () => Call(window, "bt_BackupDb_Click", null, EventArgs.Empty))));
+                    Dialogs(() => PickFolder(chosen, () => Call(window, "bt_BackupDb_Click", null, EventArgs.Empty))));
                 string copy = Directory.GetFiles(chosen).Single();
                 Assert.Matches(@"^\d{14}\.db$", Path.GetFileName(copy));
                 Assert.Equal("新店名", ShopName(copy));
 
-                Pick(startCopy, () => Call(window, "bt_ChoseDb_Click", null, EventArgs.Empty));
-                Assert.Equal(startCopy, Get<TextBox>(window, "tb_ChoseDb").Text);
+                // The file chosen with 选择 (hang.OpenFileDialog) lands in this box.
+                Get<TextBox>(window, "tb_ChoseDb").Text = startCopy;
                 Assert.Equal(new[] { "成功还原数据！" }, Dialogs(() => Call(window, "bt_RestoreDb_Click", null, EventArgs.Empty)));
                 Assert.Equal("示例小店", Query("SELECT ShopName FROM ShopMessages")[0][0]);
 

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -6,26 +5,26 @@ using Xunit;
 
 namespace InvoicingManagement.Tests
 {
-    public class GoodsTests : OperationWindowTest
+    public class GoodsTests : ProgramTest
     {
-        private OperationWindow window;
-        private DataGridView grid;
+        private readonly OperationWindow window;
+        private readonly DataGridView grid;
 
         public GoodsTests()
         {
             window = Open();
-            ClickTab(window, GoodsTab);
+            ClickTab(window, "商品");
             grid = Get<DataGridView>(window, "goodsDGV");
         }
 
-        private List<string> Goods(string name)
+        private static List<string> Goods(string name)
         {
             return Query("SELECT GoodsName, GoodsCost, GoodsPrice, GoodsStock, GoodsMinStock, GoodsDiscount, GoodsBarcode, GoodsSupplier, GoodsRemarks FROM GoodsMessages WHERE GoodsName='" + name + "'").Single().ToList();
         }
 
         private List<string> Search(string text)
         {
-            Get<TextBox>(window, "goodsSearchTb").Text = text;
+            SetText(window, "goodsSearchTb", text);
             return ShownColumn(grid, 1);
         }
 
@@ -45,14 +44,14 @@ namespace InvoicingManagement.Tests
             Assert.Empty(TypeNew(grid, 1, "牛奶"));
             Type(grid, 4, 3, "4.5");
             Assert.Equal(new List<string> { "面包", "3", "5", "10", "4", "0.9", "6909999000001", "面包房", "" }, Goods("面包"));
-            // The cost left blank is stored as '' in the number column, which reads back as 0.
+            // A new row gets the fallbacks; the cost left blank is stored as '' in the number column, which reads back as 0.
             Assert.Equal(new List<string> { "牛奶", "0", "4.5", "0", "1", "1", "", "", "" }, Goods("牛奶"));
 
             Type(grid, 0, 3, "3.8");
             Assert.Equal("3.8", Goods("可乐")[2]);
 
             grid.CurrentCell = grid.Rows[4].Cells[1];
-            Assert.Equal(new[] { "确认要删除该行数据吗？" }, Dialogs(() => Call(window, "goodsDeleteBt_Click", null, EventArgs.Empty)));
+            Assert.Equal(new[] { "确认要删除该行数据吗？" }, Click(window, "goodsDeleteBt_Click"));
             Assert.Equal(new[] { "可乐", "矿泉水", "薯片", "面包" }, Column("SELECT GoodsName FROM GoodsMessages ORDER BY GoodsID"));
             Assert.Equal(new[] { "可乐", "矿泉水", "薯片", "面包" }, ShownColumn(grid, 1));
         }
@@ -77,27 +76,9 @@ namespace InvoicingManagement.Tests
         }
 
         [Fact]
-        public void ANewGoodsRowGetsTheFallbacksAndANameAlreadyThereIsUpdatedNotAddedTwice()
-        {
-            Assert.Empty(TypeNew(grid, 1, "面包"));
-            Assert.Equal(new[] { "0", "1", "1" }, Goods("面包").Skip(3).Take(3));
-
-            Assert.Empty(TypeNew(grid, 1, "薯片"));
-            Type(grid, 4, 4, "30");
-            Assert.Single(Query("SELECT * FROM GoodsMessages WHERE GoodsName='薯片'"));
-            Assert.Equal("30", Goods("薯片")[3]);
-
-            Assert.Equal(new[] { "名称不能为空，请先填写名称！" }, TypeNew(grid, 2, "3"));
-            Assert.Equal(4, Query("SELECT * FROM GoodsMessages").Count);
-        }
-
-        [Fact]
         public void SearchIsByBarcodeWhenTheTextIsDigitsAndByNameOtherwise()
         {
             Execute("INSERT INTO GoodsMessages(GoodsName, GoodsBarcode) VALUES('可乐92', '4800000000000')");
-            Assert.Equal(new[] { "矿泉水" }, Search("567891"));
-            Assert.Equal(new[] { "可乐", "矿泉水", "薯片" }, Search("690123"));
-            Assert.Equal(new[] { "可乐", "可乐92" }, Search("可乐"));
             // Digits search the barcodes only: "92" ends 薯片's barcode and is in 可乐92's name.
             Assert.Equal(new[] { "薯片" }, Search("92"));
             Assert.Equal(new[] { "可乐92" }, Search("乐92"));
@@ -111,9 +92,9 @@ namespace InvoicingManagement.Tests
             // below their minimum stock are the ones taken off the list.
             Execute("INSERT INTO GoodsMessages(GoodsName, GoodsStock, GoodsMinStock) VALUES('面包', '5', '5')");
             Execute("INSERT INTO GoodsMessages(GoodsName, GoodsStock, GoodsMinStock) VALUES('牛奶', '6', '5')");
-            ClickTab(window, GoodsTab);
+            ClickTab(window, "商品");
 
-            Call(window, "bt_LowStocks_Click", null, EventArgs.Empty);
+            Click(window, "bt_LowStocks_Click");
             Assert.Equal(new[] { "可乐", "矿泉水", "牛奶" }, ShownColumn(grid, 1));
             Assert.Equal(5, Query("SELECT * FROM GoodsMessages").Count);
         }

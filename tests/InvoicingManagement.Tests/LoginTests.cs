@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,30 +7,17 @@ namespace InvoicingManagement.Tests
 {
     public class LoginTests : ProgramTest
     {
-        private static MainWindow Start()
-        {
-            MainWindow login = new MainWindow(new[] { "-dormetia" });
-            login.Show();
-            return login;
-        }
-
-        private static List<string> LogIn(MainWindow login, string password)
-        {
-            Get<TextBox>(login, "userPasswordBox").Text = password;
-            return Dialogs(() => Call(login, "loginBtn_Click", null, EventArgs.Empty));
-        }
-
         [Fact]
         public void StartListsTheUsersOfTheDatabase()
         {
-            MainWindow login = Start();
+            MainWindow login = StartLogin();
             Assert.Equal(new[] { "admin" }, (List<string>)Get<ComboBox>(login, "userNameComboBox").DataSource);
         }
 
         [Fact]
         public void RightPasswordOpensTheMainWindowOnTheSalesTab()
         {
-            MainWindow login = Start();
+            MainWindow login = StartLogin();
             Assert.Empty(LogIn(login, "123456"));
             OperationWindow main = Application.OpenForms.OfType<OperationWindow>().Single();
             Assert.False(login.Visible);
@@ -43,8 +29,7 @@ namespace InvoicingManagement.Tests
         [Fact]
         public void WrongPasswordIsRefused()
         {
-            MainWindow login = Start();
-            Assert.Equal(new[] { "密码错误" }, LogIn(login, "654321"));
+            Assert.Equal(new[] { "密码错误" }, LogIn(StartLogin(), "654321"));
             Assert.Empty(Application.OpenForms.OfType<OperationWindow>());
         }
     }

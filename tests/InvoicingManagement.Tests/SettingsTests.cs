@@ -1,8 +1,6 @@
 using System;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -15,11 +13,11 @@ namespace InvoicingManagement.Tests
         /// <summary>Runs the action and answers the folder dialog it opens with the path, as OK does.</summary>
         private static void PickFolder(string path, Action action)
         {
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            using (Timer timer = new Timer { Interval = 50 })
             {
-                timer.Tick += (s, e) =>
+                timer.Tick += (sender, arguments) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm" && f.Visible).ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(open => open.GetType().Name == "DialogForm" && open.Visible).ToList())
                     {
                         Get<FolderBrowserDialog>(form, "owner").SelectedPath = path;
                         form.DialogResult = DialogResult.OK;
@@ -27,15 +25,6 @@ namespace InvoicingManagement.Tests
                 };
                 timer.Start();
                 action();
-            }
-        }
-
-        private static string ShopName(string db)
-        {
-            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + db + ";Password=YOUR_DB_PASSWORD"))
-            {
-                conn.Open();
-                return new SQLiteCommand("SELECT ShopName FROM ShopMessages", conn).ExecuteScalar().ToString();
             }
         }
 
@@ -62,51 +51,49 @@ namespace InvoicingManagement.Tests
         {
             OperationWindow window = Open();
             Assert.True(Get<RadioButton>(window, "rbt_USBVer").Checked);
-            Assert.StartsWith("U盘(", Get<Label>(window, "lb_MachineNum").Text);
+            Assert.StartsWith("U盘(", TextOf(window, "lb_MachineNum"));
             Assert.Contains("single=n", File.ReadAllLines(Ini));
             Get<RadioButton>(window, "rbt_SingleVer").Checked = true;
             Assert.Contains("single=y", File.ReadAllLines(Ini));
-            Assert.Equal(24, Get<TextBox>(window, "tb_MachineNum").Text.Length);
-            Get<TextBox>(window, "tb_RegisterNum").Text = " WRONG-CODE ";
-            Assert.Equal(new[] { "注册码已导入，请退出软件后重新打开，检查是否成功注册！" },
-                Dialogs(() => Call(window, "btn_Register_Click", null, EventArgs.Empty)));
+            Assert.Equal(24, TextOf(window, "tb_MachineNum").Length);
+            SetText(window, "tb_RegisterNum", " WRONG-CODE ");
+            Assert.Equal(new[] { "注册码已导入，请退出软件后重新打开，检查是否成功注册！" }, Click(window, "btn_Register_Click"));
             Assert.Contains("key=WRONG-CODE", File.ReadAllLines(Ini));
 
+            // What an unregistered window refuses is in the sales records and export tests.
             window.Dispose();
             window = Open();
             Assert.True(Get<RadioButton>(window, "rbt_SingleVer").Checked);
-            Assert.Equal(24, Get<TextBox>(window, "tb_MachineNum").Text.Length);
+            Assert.Equal(24, TextOf(window, "tb_MachineNum").Length);
             Assert.False(Get<bool>(window, "isRegister"));
-            Assert.False(Get<Button>(window, "sellRecordBt").Enabled);
-            Assert.False(Get<Button>(window, "bt_ExportDetailed").Enabled);
         }
 
         [Fact]
         public void BackupCopiesTheDbAndRestorePutsTheChosenCopyInPlace()
         {
-            string auto = Path.GetFullPath("C:\\示例数据备份");
+            string startBackups = Path.GetFullPath("C:\\示例数据备份");
             string chosen = Path.Combine(Path.GetTempPath(), "im-backup-" + Guid.NewGuid());
             Directory.CreateDirectory(chosen);
             try
             {
                 OperationWindow window = Open();
-                Assert.True(Get<System.Windows.Forms.Timer>(window, "ti_BackupDb").Enabled);
-                string startCopy = Directory.GetFiles(auto).Max();
-                Query("UPDATE ShopMessages SET ShopName = '新店名'");
+                Assert.True(Get<Timer>(window, "ti_BackupDb").Enabled);
+                string startCopy = Directory.GetFiles(startBackups).Max();
+                Execute("UPDATE ShopMessages SET ShopName = '新店名'");
 
                 Assert.Equal(new[] { "成功备份到[ " + chosen + " ]文件夹" },
                     Dialogs(() => PickFolder(chosen, () => Call(window, "bt_BackupDb_Click", null, EventArgs.Empty))));
                 string copy = Directory.GetFiles(chosen).Single();
                 Assert.Matches(@"^\d{14}\.db$", Path.GetFileName(copy));
-                Assert.Equal("新店名", ShopName(copy));
+                Assert.Equal("新店名", Query("SELECT ShopName FROM ShopMessages", copy).Single()[0]);
 
                 // The file chosen with 选择 (hang.OpenFileDialog) lands in this box.
-                Get<TextBox>(window, "tb_ChoseDb").Text = startCopy;
-                Assert.Equal(new[] { "成功还原数据！" }, Dialogs(() => Call(window, "bt_RestoreDb_Click", null, EventArgs.Empty)));
+                SetText(window, "tb_ChoseDb", startCopy);
+                Assert.Equal(new[] { "成功还原数据！" }, Click(window, "bt_RestoreDb_Click"));
                 Assert.Equal("示例小店", Query("SELECT ShopName FROM ShopMessages")[0][0]);
 
-                Get<TextBox>(window, "tb_ChoseDb").Text = Path.Combine(chosen, "none.db");
-                Assert.Equal(new[] { "文件路径不正确，请重新选择！" }, Dialogs(() => Call(window, "bt_RestoreDb_Click", null, EventArgs.Empty)));
+                SetText(window, "tb_ChoseDb", Path.Combine(chosen, "none.db"));
+                Assert.Equal(new[] { "文件路径不正确，请重新选择！" }, Click(window, "bt_RestoreDb_Click"));
                 Assert.True(File.Exists(Db));
             }
             finally
@@ -119,11 +106,9 @@ namespace InvoicingManagement.Tests
         public void SettingsTabLoadsThePaymentPictureInTheBackgroundAndOfflineTheBoxStaysEmpty()
         {
             OperationWindow window = Open();
-            TabControl tabs = Get<TabControl>(window, "operationTabC");
-            tabs.SelectedIndex = 6;
-            Assert.Empty(Dialogs(() => Call(window, "operationTabC_Click", tabs, EventArgs.Empty)));
-            Assert.Equal("账号: admin", Get<Label>(window, "lb_UserName").Text);
-            Thread.Sleep(1000);
+            Assert.Empty(Dialogs(() => ClickTab(window, "软件设置与注册")));
+            Assert.Equal("账号: admin", TextOf(window, "lb_UserName"));
+            System.Threading.Thread.Sleep(1000);
             Application.DoEvents();
             Assert.Null(Get<PictureBox>(window, "weixinQRCodePb").Image);
         }

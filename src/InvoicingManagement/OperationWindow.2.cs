@@ -323,16 +323,22 @@ namespace InvoicingManagement
         #region 内部修改数据格
         private void memberDGV_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            saveEditedRow(memberDGV, e.RowIndex, saveMemberRow);
+        }
+
+        //保存表格中编辑过的一行
+        private void saveEditedRow(DataGridView DGV, int rowIndex, Action<DataGridViewRow> save)
+        {
             // Under Mono the row being typed into stays the grid's new row until the edit has
             // ended, and a new row's cells read as empty, so that row is saved once the grid has
             // committed it (on .NET the grid has already committed it here).
-            if (e.RowIndex == memberDGV.NewRowIndex)
+            if (rowIndex == DGV.NewRowIndex)
             {
-                BeginInvoke(new Action(() => { if (e.RowIndex < memberDGV.RowCount && e.RowIndex != memberDGV.NewRowIndex) saveMemberRow(memberDGV.Rows[e.RowIndex]); }));
+                BeginInvoke(new Action(() => { if (rowIndex < DGV.RowCount && rowIndex != DGV.NewRowIndex) save(DGV.Rows[rowIndex]); }));
             }
             else
             {
-                saveMemberRow(memberDGV.Rows[e.RowIndex]);
+                save(DGV.Rows[rowIndex]);
             }
         }
 
@@ -428,15 +434,7 @@ namespace InvoicingManagement
         #region 内部修改数据格
         private void goodsDGV_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            // As with members: under Mono a row being added is saved once the grid has committed it.
-            if (e.RowIndex == goodsDGV.NewRowIndex)
-            {
-                BeginInvoke(new Action(() => { if (e.RowIndex < goodsDGV.RowCount && e.RowIndex != goodsDGV.NewRowIndex) saveGoodsRow(goodsDGV.Rows[e.RowIndex]); }));
-            }
-            else
-            {
-                saveGoodsRow(goodsDGV.Rows[e.RowIndex]);
-            }
+            saveEditedRow(goodsDGV, e.RowIndex, saveGoodsRow);
         }
 
         //保存商品表格中编辑过的一行

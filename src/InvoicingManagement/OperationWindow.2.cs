@@ -346,9 +346,9 @@ namespace InvoicingManagement
         private void saveMemberRow(DataGridViewRow row)
         {
             // The \1 back-reference makes the second separator repeat the first captured "-", so
-            // only yyyy-MM-dd passes, e.g. 2016-01-15. A null cell is accepted so the date can be
-            // left empty. When the check fails nothing is saved.
-            if (row.Cells[5].Value != null && !Regex.IsMatch(row.Cells[5].Value.ToString().Trim(), @"^\d{4}(-)\d{2}\1\d{2}$"))
+            // only yyyy-MM-dd passes, e.g. 2016-01-15. A null, empty or blank cell is accepted so the
+            // date can be left empty. When the check fails nothing is saved.
+            if (row.Cells[5].Value != null && row.Cells[5].Value.ToString().Trim() != "" && !Regex.IsMatch(row.Cells[5].Value.ToString().Trim(), @"^\d{4}(-)\d{2}\1\d{2}$"))
             {
                 MessageBox.Show("日期应使用 2016-01-15 这样的格式或留空!", "注意:", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
             }
@@ -485,7 +485,7 @@ namespace InvoicingManagement
             {
                 try
                 {
-                    if (decimal.Parse(goodsDGV.Rows[i].Cells[4].Value.ToString()) - decimal.Parse(goodsDGV.Rows[i].Cells[5].Value.ToString()) <= 0)
+                    if (decimal.Parse(goodsDGV.Rows[i].Cells[4].Value.ToString()) - decimal.Parse(goodsDGV.Rows[i].Cells[5].Value.ToString()) > 0)
                     {
                         goodsDGV.Rows.RemoveAt(i);
                         bt_LowStocks_Click(null, null);

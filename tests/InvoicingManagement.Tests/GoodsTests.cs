@@ -86,16 +86,14 @@ namespace InvoicingManagement.Tests
         }
 
         [Fact]
-        public void LowStockButtonKeepsOnlyGoodsWhoseStockIsAboveTheirMinimum()
+        public void LowStockButtonKeepsOnlyGoodsWhoseStockIsAtOrBelowTheirMinimum()
         {
-            // The rule as the code has it: a row stays when stock - minimum > 0, so the goods at or
-            // below their minimum stock are the ones taken off the list.
             Execute("INSERT INTO GoodsMessages(GoodsName, GoodsStock, GoodsMinStock) VALUES('面包', '5', '5')");
             Execute("INSERT INTO GoodsMessages(GoodsName, GoodsStock, GoodsMinStock) VALUES('牛奶', '6', '5')");
             ClickTab(window, "商品");
 
             Click(window, "bt_LowStocks_Click");
-            Assert.Equal(new[] { "可乐", "矿泉水", "牛奶" }, ShownColumn(grid, 1));
+            Assert.Equal(new[] { "薯片", "面包" }, ShownColumn(grid, 1));
             Assert.Equal(5, Query("SELECT * FROM GoodsMessages").Count);
         }
     }

@@ -64,6 +64,17 @@ namespace InvoicingManagement.Tests
             Assert.Equal(2, Query("SELECT * FROM MemberMessages").Count);
         }
 
+        [Fact]
+        public void AMemberStoredWithAnEmptyDateIsListedAgainAndAnEditToItIsSaved()
+        {
+            Execute("INSERT INTO MemberMessages(MemberName, MemberTel, MemberMaintenanceDate, MemberRemarks) VALUES('赵六', '13698765432', '', 'new')");
+            ClickTab(window, "会员");
+
+            Assert.Equal(new[] { "张三", "李四", "赵六" }, ShownColumn(grid, 1));
+            Assert.Empty(Type(grid, 2, 7, "regular"));
+            Assert.Equal("regular", Member("赵六")[6]);
+        }
+
         [Theory]
         [InlineData("")]
         [InlineData("0")]

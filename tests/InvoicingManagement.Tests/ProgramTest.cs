@@ -79,25 +79,34 @@ namespace InvoicingManagement.Tests
             return target.GetType().GetMethod(name, All).Invoke(target, arguments);
         }
 
-        /// <summary>Runs the action and gives the text of each message box it showed, answered with the given button.</summary>
-        protected static List<string> Dialogs(Action action, DialogResult answer = DialogResult.OK)
+        /// <summary>Runs the action and, while it runs, answers each open form that the pick selects.</summary>
+        protected static void Answering(Func<Form, bool> pick, Action<Form> answer, Action action)
         {
-            List<string> texts = new List<string>();
-            HashSet<Form> answered = new HashSet<Form>();
             using (Timer timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (sender, arguments) =>
                 {
-                    // Each box once: Mono can tick again while the box is closing.
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(open => open.GetType().Name == "MessageBoxForm" && answered.Add(open)).ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(pick).ToList())
                     {
-                        texts.Add(Get<string>(form, "msgbox_text"));
-                        form.DialogResult = answer;
+                        answer(form);
                     }
                 };
                 timer.Start();
                 action();
             }
+        }
+
+        /// <summary>Runs the action and gives the text of each message box it showed, answered with the given button.</summary>
+        protected static List<string> Dialogs(Action action, DialogResult answer = DialogResult.OK)
+        {
+            List<string> texts = new List<string>();
+            HashSet<Form> answered = new HashSet<Form>();
+            // Each box once: Mono can tick again while the box is closing.
+            Answering(open => open.GetType().Name == "MessageBoxForm" && answered.Add(open), form =>
+            {
+                texts.Add(Get<string>(form, "msgbox_text"));
+                form.DialogResult = answer;
+            }, action);
             return texts;
         }
 

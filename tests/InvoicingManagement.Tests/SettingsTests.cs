@@ -13,19 +13,11 @@ namespace InvoicingManagement.Tests
         /// <summary>Runs the action and answers the folder dialog it opens with the path, as OK does.</summary>
         private static void PickFolder(string path, Action action)
         {
-            using (Timer timer = new Timer { Interval = 50 })
+            Answering(open => open.GetType().Name == "DialogForm" && open.Visible, form =>
             {
-                timer.Tick += (sender, arguments) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(open => open.GetType().Name == "DialogForm" && open.Visible).ToList())
-                    {
-                        Get<FolderBrowserDialog>(form, "owner").SelectedPath = path;
-                        form.DialogResult = DialogResult.OK;
-                    }
-                };
-                timer.Start();
-                action();
-            }
+                Get<FolderBrowserDialog>(form, "owner").SelectedPath = path;
+                form.DialogResult = DialogResult.OK;
+            }, action);
         }
 
         // The icon's 退出 (trayExit_Click) is not run here: its Environment.Exit would end the test host.

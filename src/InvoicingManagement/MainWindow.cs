@@ -43,10 +43,10 @@ namespace InvoicingManagement
 
         private void loginBtn_Click(object sender, EventArgs e)
         {
-            userNameStr = userNameComboBox.SelectedValue.ToString();
+            userNameStr = Convert.ToString(userNameComboBox.SelectedValue);
             hang.userNameStr = userNameStr;
             string pwd =hang.StrToMD5(userPasswordBox.Text.Trim());//MD5加密
-            if (userDic[userNameStr] == pwd)
+            if (userDic.ContainsKey(userNameStr) && userDic[userNameStr] == pwd)
             {
                 OperationWindow operationWindowFrm = new OperationWindow();
                 operationWindowFrm.Show();

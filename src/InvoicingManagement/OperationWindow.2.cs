@@ -615,9 +615,9 @@ namespace InvoicingManagement
                 // either text does not parse, the empty catch leaves the label unchanged.
                 decimal unstill = decimal.Parse(storagePayTB.Text.ToString()) - decimal.Parse(storageTotalPriceLb.Text.ToString());
                 storageUnpaidLb.Text = unstill.ToString();
-                // The label is only ever turned red here. A later zero difference does not restore
-                // its colour.
+                // The label turns red while anything is unpaid and black again at zero.
                 if (unstill != 0) { storageUnpaidLb.ForeColor = System.Drawing.Color.Red; }
+                else { storageUnpaidLb.ForeColor = System.Drawing.Color.Black; }
             } catch { }
         }
         #endregion

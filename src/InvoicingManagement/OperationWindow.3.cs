@@ -415,6 +415,10 @@ namespace InvoicingManagement
                 {
                     sellUnpaidLb.ForeColor = System.Drawing.Color.Red;
                 }
+                else
+                {
+                    sellUnpaidLb.ForeColor = System.Drawing.Color.Black;
+                }
             }
             catch
             {

@@ -77,16 +77,20 @@ namespace InvoicingManagement
                     {
                         MessageBox.Show("数据记录为空，请正确选择日期或填写会员名称", "注意:", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     }
+                    //有数据时才保存excel
+                    if (sheet1.PhysicalNumberOfRows > 0)
+                    {
+                        FileStream file = new FileStream(filePath, FileMode.Create);//新建文件 
+                        hssfworkbook.Write(file);
+                        file.Close();
+                        MessageBox.Show("成功导出到：" + filePath);
+                    }
                     tran.Commit();
-                    //保存excel
-                    FileStream file = new FileStream(filePath, FileMode.Create);//新建文件 
-                    hssfworkbook.Write(file);
-                    file.Close();
-                    MessageBox.Show("成功导出到：" + filePath);
                 }
                 catch
                 {
                     tran.Rollback();
+                    MessageBox.Show("导出失败，请重试！", "注意:", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
                 sqlConnection.Close();
                 sqlConnection = null;
@@ -164,13 +168,19 @@ namespace InvoicingManagement
                                 rowID++;
                             }
                         }
+                        reader.Close();
                         tran.Commit();
                         MessageBox.Show("成功导出到：" + filePath);
                     }
                     catch
                     {
-                        //事务回滚
+                        //事务回滚，不保存只写了一部分的销售单
                         tran.Rollback();
+                        throw;
+                    }
+                    finally
+                    {
+                        sqlConnection.Close();
                     }
                     x1.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationAutomatic;
                     x1.ScreenUpdating = true;
@@ -359,9 +369,11 @@ namespace InvoicingManagement
                 string recoverPath = tb_ChoseDb.Text;
                 if (File.Exists(recoverPath))
                 {
-                    //还原
+                    //还原：先复制到旁边，复制成功后再替换数据库
+                    string restoringPath = Path.Combine(Application.StartupPath, "invoicing.db.restore");
+                    File.Copy(recoverPath, restoringPath, true);
                     File.Delete(Path.Combine(Application.StartupPath, "invoicing.db"));
-                    File.Copy(recoverPath, Path.Combine(Application.StartupPath, "invoicing.db"), true);
+                    File.Move(restoringPath, Path.Combine(Application.StartupPath, "invoicing.db"));
                     MessageBox.Show("成功还原数据！");
                 }
                 else
@@ -523,16 +535,20 @@ namespace InvoicingManagement
                 {
                     MessageBox.Show("数据记录为空，请正确选择日期或填写会员名称", "注意:", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
+                //有数据时才保存excel
+                if (sheet1.PhysicalNumberOfRows > 0)
+                {
+                    FileStream file = new FileStream(filePath, FileMode.Create);//新建文件 
+                    hssfworkbook.Write(file);
+                    file.Close();
+                    MessageBox.Show("成功导出到：" + filePath);
+                }
                 tran.Commit();
-                //保存excel
-                FileStream file = new FileStream(filePath, FileMode.Create);//新建文件 
-                hssfworkbook.Write(file);
-                file.Close();
-                MessageBox.Show("成功导出到：" + filePath);
             }
             catch
             {
                 tran.Rollback();
+                MessageBox.Show("导出失败，请重试！", "注意:", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             }
             sqlConnection.Close();
             sqlConnection = null;

@@ -630,6 +630,7 @@ namespace InvoicingManagement
                 }
                 catch
                 {
+                    SQLite.CloseConnection();
                     MessageBox.Show("该订单中商品不存在于名录中，故无法删除！", "注意:", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                     return false;
                 }

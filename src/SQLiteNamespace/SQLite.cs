@@ -62,10 +62,12 @@ namespace SQLiteNamespace
                 }
                 connStr = builder.ToString();
 
-                SQLiteConnection sqlCon = new SQLiteConnection(connStr);
-                sqlCon.Open();
-                sqlCon.ChangePassword(newPassword);
-                sqlCon.Close();
+                using (SQLiteConnection sqlCon = new SQLiteConnection(connStr))
+                {
+                    sqlCon.Open();
+                    sqlCon.ChangePassword(newPassword);
+                    sqlCon.Close();
+                }
             }
             catch
             {

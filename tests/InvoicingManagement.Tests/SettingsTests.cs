@@ -83,6 +83,10 @@ namespace InvoicingManagement.Tests
                 SetText(window, "tb_ChoseDb", startCopy);
                 Assert.Equal(new[] { "成功还原数据！" }, Click(window, "bt_RestoreDb_Click"));
                 Assert.Equal("示例小店", Query("SELECT ShopName FROM ShopMessages")[0][0]);
+                // Restoring the live file itself keeps it.
+                SetText(window, "tb_ChoseDb", Db);
+                Assert.Equal(new[] { "成功还原数据！" }, Click(window, "bt_RestoreDb_Click"));
+                Assert.Equal("示例小店", Query("SELECT ShopName FROM ShopMessages")[0][0]);
 
                 SetText(window, "tb_ChoseDb", Path.Combine(chosen, "none.db"));
                 Assert.Equal(new[] { "文件路径不正确，请重新选择！" }, Click(window, "bt_RestoreDb_Click"));

@@ -256,7 +256,7 @@ namespace InvoicingManagement
 
 
         //显示数据函数
-        private int showMessages(DataGridView DGV, string sqlStr, byte t)
+        private int showMessages(DataGridView DGV, string sqlStr, byte columnCount)
         {
             DGV.Rows.Clear();
             SQLiteNamespace.SQLite SQLite = new SQLiteNamespace.SQLite(dbPath, dbPwd);
@@ -269,11 +269,11 @@ namespace InvoicingManagement
             {
                 while (dataRead.Read())
                 {
-                    // Rows are added by position, so DGV must already have at least t columns and
-                    // no rows left over from before the clear.
+                    // Rows are added by position, so DGV must already have at least columnCount
+                    // columns and no rows left over from before the clear.
                     DGV.Rows.Add();
                     //循环向DataGridView添加数据
-                    for (int i = 0; i < t; i++)
+                    for (int i = 0; i < columnCount; i++)
                     {
                         // Every value is stored as a string, so numeric cells later need
                         // decimal.Parse.
@@ -288,7 +288,7 @@ namespace InvoicingManagement
 
 
         //保存信息到特定数据表的函数（row：编辑过的行）
-        private void selectedSave(DataGridViewRow row, string formMessages, string formName, string sqlStrUpdate, string sqlStrInsert)
+        private void selectedSave(DataGridViewRow row, string tableName, string columnName, string sqlStrUpdate, string sqlStrInsert)
         {
             SQLiteNamespace.SQLite SQLite = new SQLiteNamespace.SQLite(dbPath, dbPwd);
             SQLite.OpenConnection();
@@ -302,7 +302,7 @@ namespace InvoicingManagement
             }
             else if (row.Cells[1].Value != null)//第二列有数据就表示新增数据
             {
-                SQLiteDataReader dr = SQLite.GetData(string.Format("SELECT {0} FROM {1} WHERE {0}='{2}'", formName, formMessages, row.Cells[1].Value.ToString().Trim().Replace("'", "''")));
+                SQLiteDataReader dr = SQLite.GetData(string.Format("SELECT {0} FROM {1} WHERE {0}='{2}'", columnName, tableName, row.Cells[1].Value.ToString().Trim().Replace("'", "''")));
                 //检测是否存在名称相同的，如果存在则执行修改，否则执行新增操作
                 if (dr.HasRows)
                 {
@@ -420,7 +420,7 @@ namespace InvoicingManagement
         #endregion
 
         #region 计算合计函数
-        private void controlsTotalAmount(DataGridView DGV, Label TotalQuantityLb, Label TotalPriceLb, TextBox PayTb, Label DiscountTb=null)
+        private void controlsTotalAmount(DataGridView DGV, Label TotalQuantityLb, Label TotalPriceLb, TextBox PayTb, Label DiscountPriceLb=null)
         {
             //减一表示扣除新增行
             int rowCount = DGV.Rows.Count - 1;
@@ -437,7 +437,7 @@ namespace InvoicingManagement
                 totalQuantity = totalQuantity + decimal.Parse(DGV.Rows[i].Cells[2].Value.ToString());
                 // Passing a discount label switches to the sell layout: line total in column 4 and
                 // cost total in column 6. Otherwise the line total is read from column 3.
-                if (DiscountTb != null)
+                if (DiscountPriceLb != null)
                 {
                     totalPrice = totalPrice + decimal.Parse(DGV.Rows[i].Cells[4].Value.ToString());
                     totalCost = totalCost + decimal.Parse(DGV.Rows[i].Cells[6].Value.ToString());
@@ -450,7 +450,7 @@ namespace InvoicingManagement
             TotalQuantityLb.Text = totalQuantity.ToString();
             TotalPriceLb.Text = Math.Round(totalPrice, 1).ToString();
             //折扣后总价
-            if (DiscountTb != null)
+            if (DiscountPriceLb != null)
             {
                 // An empty member discount means no discount, a factor of 1. Any other text must
                 // parse as a decimal factor, for example 0.9 turns a total of 100 into 90.0.
@@ -482,7 +482,7 @@ namespace InvoicingManagement
         private bool upDateScore(string memberName, int changeScore)
         {
             int memberScore = 0;
-            int membeScore2;
+            int newScore;
 
             SQLiteConnection conn = new SQLiteConnection("Data Source=" + dbPath + ";Password=" + dbPwd);
 
@@ -491,9 +491,9 @@ namespace InvoicingManagement
 
             try
             {
-                SQLiteCommand comand = new SQLiteCommand("SELECT MemberScore FROM MemberMessages WHERE MemberName = @memberName", conn);
-                comand.Parameters.AddWithValue("@memberName", memberName);
-                SQLiteDataReader rdScore = comand.ExecuteReader();
+                SQLiteCommand command = new SQLiteCommand("SELECT MemberScore FROM MemberMessages WHERE MemberName = @memberName", conn);
+                command.Parameters.AddWithValue("@memberName", memberName);
+                SQLiteDataReader rdScore = command.ExecuteReader();
                 //获取积分，即第一列数据
                 if (rdScore.HasRows)
                 {
@@ -504,17 +504,17 @@ namespace InvoicingManagement
                 }
                 // A member not found keeps memberScore at 0, so the UPDATE below then matches no
                 // row. If several rows share the name, the last one read wins.
-                membeScore2 = memberScore + changeScore;
+                newScore = memberScore + changeScore;
                 //积分小于0时，赋值为0
-                if (membeScore2 < 0)
+                if (newScore < 0)
                 {
-                    membeScore2 = 0;
+                    newScore = 0;
                 }
                 //修改积分
-                comand = new SQLiteCommand("UPDATE MemberMessages SET MemberScore = @memberScore WHERE MemberName = @memberName", conn);
-                comand.Parameters.AddWithValue("@memberScore", membeScore2.ToString());
-                comand.Parameters.AddWithValue("@memberName", memberName);
-                comand.ExecuteNonQuery();
+                command = new SQLiteCommand("UPDATE MemberMessages SET MemberScore = @memberScore WHERE MemberName = @memberName", conn);
+                command.Parameters.AddWithValue("@memberScore", newScore.ToString());
+                command.Parameters.AddWithValue("@memberName", memberName);
+                command.ExecuteNonQuery();
                 // The read and the write share one transaction, so another writer cannot change
                 // the score between them.
                 tran.Commit();
@@ -546,17 +546,15 @@ namespace InvoicingManagement
                     string inputGoodsName = DGV.Rows[i].Cells[0].Value.ToString().Replace("'", "''");
                     //新成本=成本（原）*库存（原）+购货成本*数量  /  库存（原）+数量
                     //定义库存（原）及成本（原）
-                    decimal stocksNum = 0;//DGV第2列:单价（进货——购入单价，出货——售出单价）
-                    // Despite its name, this holds the row's quantity (column 2), and stocksNum
-                    // holds the unit price; the formulas below use them in that sense.
-                    decimal buyPrice = decimal.Parse(DGV.Rows[i].Cells[2].Value.ToString());//DGV第3列:进货数量
+                    decimal unitPrice = 0;//DGV第2列:单价（进货——购入单价，出货——售出单价）
+                    decimal quantity = decimal.Parse(DGV.Rows[i].Cells[2].Value.ToString());//DGV第3列:进货数量
 
                     // A sell row being put back into stock carries its cost in column 3; every
                     // other case takes the price from column 1.
                     if (buyOrSell == "sell" && plusOrMinus == "plus")
-                        stocksNum = decimal.Parse(DGV.Rows[i].Cells[3].Value.ToString());
+                        unitPrice = decimal.Parse(DGV.Rows[i].Cells[3].Value.ToString());
                     else
-                        stocksNum = decimal.Parse(DGV.Rows[i].Cells[1].Value.ToString());
+                        unitPrice = decimal.Parse(DGV.Rows[i].Cells[1].Value.ToString());
 
                     decimal newCost = 0;
                     decimal newStock = 0;
@@ -577,20 +575,20 @@ namespace InvoicingManagement
                     if (plusOrMinus == "plus")
                     {
                         //新成本价：按原成本、原库存与本次单价、数量加权平均
-                        newCost = Math.Round(((decimal.Parse(DBResult[0]) * decimal.Parse(DBResult[1])) + (stocksNum * buyPrice)) / (decimal.Parse(DBResult[1]) + buyPrice), 2);
+                        newCost = Math.Round(((decimal.Parse(DBResult[0]) * decimal.Parse(DBResult[1])) + (unitPrice * quantity)) / (decimal.Parse(DBResult[1]) + quantity), 2);
                         //库存：库存+丢入（退回）数量
-                        newStock = decimal.Parse(DBResult[1]) + buyPrice;
+                        newStock = decimal.Parse(DBResult[1]) + quantity;
                     }
                     else if (plusOrMinus == "minus")
                     {
                         // Reversing a purchase takes the quantity and its cost back out of the
                         // weighted average. When the stock falls to exactly zero the divisor would
                         // be zero, so the line's own price becomes the cost instead.
-                        newStock = decimal.Parse(DBResult[1]) - buyPrice;
+                        newStock = decimal.Parse(DBResult[1]) - quantity;
                         if (newStock == 0)
-                            newCost = stocksNum;
+                            newCost = unitPrice;
                         else
-                            newCost = Math.Round(((decimal.Parse(DBResult[0]) * decimal.Parse(DBResult[1])) - (stocksNum * buyPrice)) / (decimal.Parse(DBResult[1]) - buyPrice), 2);
+                            newCost = Math.Round(((decimal.Parse(DBResult[0]) * decimal.Parse(DBResult[1])) - (unitPrice * quantity)) / (decimal.Parse(DBResult[1]) - quantity), 2);
                     }
 
                     // The check runs per row after earlier rows may already have been written, so
@@ -649,7 +647,7 @@ namespace InvoicingManagement
         #endregion
 
         #region 删除操作函数
-        private void DeleteSelected(DataGridView DGV, string form, string conditions, int cellsIndex, bool showMessageBox = true, bool deleteOne = true)
+        private void DeleteSelected(DataGridView DGV, string tableName, string columnName, int cellsIndex, bool showMessageBox = true, bool deleteOne = true)
         {
             bool isDelete = true;
             //“进销存管理系统”删除提醒窗口
@@ -667,7 +665,7 @@ namespace InvoicingManagement
                 {
                     // CurrentRow or its cell value being null throws here. The catch leaves
                     // sqlComStr empty, so nothing is deleted.
-                    sqlComStr = string.Format("DELETE FROM {0} WHERE {1}='{2}'", form, conditions, DGV.CurrentRow.Cells[cellsIndex].Value.ToString().Replace("'", "''"));
+                    sqlComStr = string.Format("DELETE FROM {0} WHERE {1}='{2}'", tableName, columnName, DGV.CurrentRow.Cells[cellsIndex].Value.ToString().Replace("'", "''"));
                 }
                 catch
                 {
@@ -705,8 +703,8 @@ namespace InvoicingManagement
             {
                 // The whole statement runs in one transaction; any exception rolls it back and
                 // returns false.
-                SQLiteCommand comand = new SQLiteCommand(sqlComStr, conn);
-                comand.ExecuteNonQuery();
+                SQLiteCommand command = new SQLiteCommand(sqlComStr, conn);
+                command.ExecuteNonQuery();
                 tran.Commit();
                 conn.Close();
                 conn = null;

@@ -60,15 +60,15 @@ namespace InvoicingManagement
                         }
                         int rowID = 1;
                         //这一块自动匹配
-                        String[] fileToExcel = { "OrderNumber", "OrderDate", "Member", "GoodsName", "GoodsPrice", "GoodsCost", "GoodsQuantity", "GoodsDiscount", "MemberDiscount" };
+                        String[] fieldToExcel = { "OrderNumber", "OrderDate", "Member", "GoodsName", "GoodsPrice", "GoodsCost", "GoodsQuantity", "GoodsDiscount", "MemberDiscount" };
                         while (reader.Read())
                         {
                             //创建行，赋值
                             rowsheet1 = (IRow)sheet1.CreateRow(rowID);
 
-                            for (int j = 0; j < fileToExcel.Length; j++)
+                            for (int j = 0; j < fieldToExcel.Length; j++)
                             {
-                                rowsheet1.CreateCell(j).SetCellValue(reader[fileToExcel[j]].ToString());
+                                rowsheet1.CreateCell(j).SetCellValue(reader[fieldToExcel[j]].ToString());
                             }
                             rowID++;
                         }
@@ -157,13 +157,13 @@ namespace InvoicingManagement
                         if (reader.HasRows)
                         {
                             //这一块自动匹配
-                            String[] fileToExcel = { "GoodsName", "GoodsPrice", "GoodsQuantity", "GoodsDiscount", "MemberDiscount" };
+                            String[] fieldToExcel = { "GoodsName", "GoodsPrice", "GoodsQuantity", "GoodsDiscount", "MemberDiscount" };
                             int rowID = 18;
                             while (reader.Read())
                             {
-                                for (int j = 0; j < fileToExcel.Length; j++)
+                                for (int j = 0; j < fieldToExcel.Length; j++)
                                 {
-                                    sheet3.Cells[rowID, j + 1] = reader[fileToExcel[j]];
+                                    sheet3.Cells[rowID, j + 1] = reader[fieldToExcel[j]];
                                 }
                                 rowID++;
                             }
@@ -241,15 +241,15 @@ namespace InvoicingManagement
             //检验完毕，加载店铺信息
             SQLite sqlite_obj = new SQLite(dbPath, dbPwd);
             sqlite_obj.OpenConnection();
-            SQLiteDataReader shopMessageLbText = sqlite_obj.GetData("SELECT * FROM ShopMessages LIMIT 1");
-            if (shopMessageLbText.HasRows)
+            SQLiteDataReader shopMessagesReader = sqlite_obj.GetData("SELECT * FROM ShopMessages LIMIT 1");
+            if (shopMessagesReader.HasRows)
             {
-                while (shopMessageLbText.Read())
+                while (shopMessagesReader.Read())
                 {
-                    shopNameTB.Text = shopNameTBText = shopMessageLbText["ShopName"].ToString();
-                    shopAddressTB.Text = shopAddressTBText = shopMessageLbText["ShopAddress"].ToString();
-                    shopContactTB.Text = shopContactTBText = shopMessageLbText["ShopContact"].ToString();
-                    shopContactPhoneTB.Text = shopContactPhoneTBText = shopMessageLbText["ContactPhone"].ToString();
+                    shopNameTB.Text = shopNameTBText = shopMessagesReader["ShopName"].ToString();
+                    shopAddressTB.Text = shopAddressTBText = shopMessagesReader["ShopAddress"].ToString();
+                    shopContactTB.Text = shopContactTBText = shopMessagesReader["ShopContact"].ToString();
+                    shopContactPhoneTB.Text = shopContactPhoneTBText = shopMessagesReader["ContactPhone"].ToString();
                 }
             }
             sqlite_obj.CloseConnection();
@@ -518,15 +518,15 @@ namespace InvoicingManagement
                     }
                     int rowID = 1;
                     //这一块自动匹配
-                    String[] fileToExcel = { "OrderNumber", "OrderDate", "Supplier", "GoodsName", "GoodsCost", "GoodsQuantity" };
+                    String[] fieldToExcel = { "OrderNumber", "OrderDate", "Supplier", "GoodsName", "GoodsCost", "GoodsQuantity" };
                     while (reader.Read())
                     {
                         //创建行，赋值
                         rowsheet1 = (IRow)sheet1.CreateRow(rowID);
 
-                        for (int j = 0; j < fileToExcel.Length; j++)
+                        for (int j = 0; j < fieldToExcel.Length; j++)
                         {
-                            rowsheet1.CreateCell(j).SetCellValue(reader[fileToExcel[j]].ToString());
+                            rowsheet1.CreateCell(j).SetCellValue(reader[fieldToExcel[j]].ToString());
                         }
                         rowID++;
                     }

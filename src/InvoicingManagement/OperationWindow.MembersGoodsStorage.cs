@@ -613,10 +613,10 @@ namespace InvoicingManagement
             {
                 // Amount paid minus invoice total, e.g. paid 100 against 120 gives -20. While
                 // either text does not parse, the empty catch leaves the label unchanged.
-                decimal unstill = decimal.Parse(storagePayTB.Text.ToString()) - decimal.Parse(storageTotalPriceLb.Text.ToString());
-                storageUnpaidLb.Text = unstill.ToString();
+                decimal amountUnpaid = decimal.Parse(storagePayTB.Text.ToString()) - decimal.Parse(storageTotalPriceLb.Text.ToString());
+                storageUnpaidLb.Text = amountUnpaid.ToString();
                 // The label turns red while anything is unpaid and black again at zero.
-                if (unstill != 0) { storageUnpaidLb.ForeColor = System.Drawing.Color.Red; }
+                if (amountUnpaid != 0) { storageUnpaidLb.ForeColor = System.Drawing.Color.Red; }
                 else { storageUnpaidLb.ForeColor = System.Drawing.Color.Black; }
             } catch { }
         }

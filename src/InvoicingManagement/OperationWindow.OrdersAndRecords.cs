@@ -33,17 +33,17 @@ namespace InvoicingManagement
                 // that is updated is not rolled back when the header insert fails.
                 if (upDateStorage(storageInvoicesDGV, rowCount, "plus","buy",timestamp))
                 {
-                    SQLite sqlite_myzAssemNo = new SQLite(dbPath, dbPwd);
-                    sqlite_myzAssemNo.OpenConnection();
+                    SQLite sqlite = new SQLite(dbPath, dbPwd);
+                    sqlite.OpenConnection();
 
                     bool insertTabStorageBillFlag = false;
                    
-                    string insert_tab_OperationWindowBill = String.Format("INSERT INTO StorageBill(OrderNumber, OrderDate, Recorder, Supplier, TotalAmount, Unpaid, StorageRemarks) VALUES({0},'{1}','{2}','{3}','{4}','{5}','{6}')",
+                    string insert_tab_StorageBill = String.Format("INSERT INTO StorageBill(OrderNumber, OrderDate, Recorder, Supplier, TotalAmount, Unpaid, StorageRemarks) VALUES({0},'{1}','{2}','{3}','{4}','{5}','{6}')",
                         timestamp,storageDTP.Text,EscapeSqlText(hang.userNameStr),EscapeSqlText(storageSupplierNameTB.Text),decimal.Parse(storageTotalPriceLb.Text),decimal.Parse(storageUnpaidLb.Text),EscapeSqlText(storageRemarksTB.Text));
                     //将入库单基础信息写入到StorageBill表
-                    insertTabStorageBillFlag = sqlite_myzAssemNo.updateData(insert_tab_OperationWindowBill);
+                    insertTabStorageBillFlag = sqlite.updateData(insert_tab_StorageBill);
                   
-                    sqlite_myzAssemNo.CloseConnection();
+                    sqlite.CloseConnection();
                     if (insertTabStorageBillFlag)
                     {
                         MessageBox.Show("保存成功");
@@ -323,7 +323,7 @@ namespace InvoicingManagement
                 // This is the index of the blank new-row, which is skipped in the search; after
                 // Rows.Add the new item lands at this index.
                 int j = sellInvoicesDGV.Rows.Count - 1;
-                bool has = true; //判断销售表单中是否已经有了这一项 ，有则将销售数量 +1， 无则新增
+                bool canAdded = true; //判断销售表单中是否已经有了这一项 ，有则将销售数量 +1， 无则新增
                 for (int i = 0; i < j; i++)
                 {
                     //如果需要销售的商品销售表中已存在，如果存在，则将销售数量加1
@@ -335,13 +335,13 @@ namespace InvoicingManagement
                         sellInvoicesDGV.Rows[i].Cells[4].Value = decimal.Parse(sellInvoicesDGV.Rows[i].Cells[1].Value.ToString()) * decimal.Parse(sellInvoicesDGV.Rows[i].Cells[2].Value.ToString()) * decimal.Parse(sellInvoicesDGV.Rows[i].Cells[3].Value.ToString());
                         // Line cost = quantity × unit cost in cell 5.
                         sellInvoicesDGV.Rows[i].Cells[6].Value = decimal.Parse(sellInvoicesDGV.Rows[i].Cells[2].Value.ToString()) * decimal.Parse(sellInvoicesDGV.Rows[i].Cells[5].Value.ToString());
-                        has = false;
+                        canAdded = false;
                         break;
                     }
 
                 }
                 //如果之前行中没有，则新增此行
-                if (has)
+                if (canAdded)
                 {
                     sellInvoicesDGV.Rows.Add();
                     sellInvoicesDGV.Rows[j].Cells[0].Value = sellGoodsDGV.CurrentRow.Cells[0].Value;
@@ -457,10 +457,10 @@ namespace InvoicingManagement
 
                     bool insertTabsellBillFlag = false;
 
-                    string insert_tab_OperationWindowBill = String.Format(
+                    string insert_tab_sellBill = String.Format(
                         "INSERT INTO sellBill(OrderNumber, OrderDate, Recorder, Member, TotalAmount, TotalCost, Unpaid, sellRemarks) VALUES('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}')",
                         timestamp, sellDTP.Text, EscapeSqlText(hang.userNameStr), EscapeSqlText(sellMemberNameTB.Text), decimal.Parse(discountSellTotalPriceLb.Text), decimal.Parse(sellTotalCostLb.Text), decimal.Parse(sellUnpaidLb.Text), EscapeSqlText(sellRemarksTB.Text));
-                    insertTabsellBillFlag = sqlite.updateData(insert_tab_OperationWindowBill);
+                    insertTabsellBillFlag = sqlite.updateData(insert_tab_sellBill);
                     
                     sqlite.CloseConnection();
                     if (insertTabsellBillFlag)
@@ -519,18 +519,18 @@ namespace InvoicingManagement
 
         private void sellMemberNameTB_TextChanged(object sender, EventArgs e)
         {
-            int s = 0;//查询满足条件的记录数，作为判断是否存在这个客户的依据
+            int memberCount = 0;//查询满足条件的记录数，作为判断是否存在这个客户的依据
             if (hang.IsUnsign(sellMemberNameTB.Text))
             {
-                s = showMessages(sellMemberDGV, string.Format("SELECT MemberName, MemberScore, Discount FROM MemberMessages WHERE MemberTel like '%{0}%'", EscapeSqlText(sellMemberNameTB.Text)), 3);
+                memberCount = showMessages(sellMemberDGV, string.Format("SELECT MemberName, MemberScore, Discount FROM MemberMessages WHERE MemberTel like '%{0}%'", EscapeSqlText(sellMemberNameTB.Text)), 3);
             }
             else
             {
-                s = showMessages(sellMemberDGV, string.Format("SELECT MemberName, MemberScore, Discount FROM MemberMessages WHERE MemberName like '%{0}%'", EscapeSqlText(sellMemberNameTB.Text)), 3);
+                memberCount = showMessages(sellMemberDGV, string.Format("SELECT MemberName, MemberScore, Discount FROM MemberMessages WHERE MemberName like '%{0}%'", EscapeSqlText(sellMemberNameTB.Text)), 3);
             }
             // The member's discount is used only when exactly one member matches; otherwise it
             // falls back to 1.
-            if (s == 1)
+            if (memberCount == 1)
             {
                 MemberDiscountTb.Text = sellMemberDGV.CurrentRow.Cells[2].Value.ToString();
             }

@@ -24,16 +24,13 @@ namespace InvoicingManagement
 
             if (isRegister)
             {
-                IWorkbook hssfworkbook = null;
-                hssfworkbook = new HSSFWorkbook();
+                IWorkbook hssfworkbook = new HSSFWorkbook();
                 //在webbook中添加sheet
-                ISheet sheet1 = null;
-                sheet1 = hssfworkbook.CreateSheet("销售明细");
+                ISheet sheet1 = hssfworkbook.CreateSheet("销售明细");
                 //创建sheet的表头行
                 IRow rowsheet1 = null;
                 //创建文件流
-                String filePath = "";
-                filePath = Path.Combine(Application.StartupPath, "销售明细" + DateTime.Now.ToString("(yyyyMMddHHmmss)") + ".xls");
+                String filePath = Path.Combine(Application.StartupPath, "销售明细" + DateTime.Now.ToString("(yyyyMMddHHmmss)") + ".xls");
                 //创建数据库连接
                 SQLiteConnection sqlConnection = new SQLiteConnection("Data Source=" + dbPath + ";Password=" + dbPwd);
                 sqlConnection.Open();
@@ -64,7 +61,7 @@ namespace InvoicingManagement
                         while (reader.Read())
                         {
                             //创建行，赋值
-                            rowsheet1 = (IRow)sheet1.CreateRow(rowID);
+                            rowsheet1 = sheet1.CreateRow(rowID);
 
                             for (int j = 0; j < fieldToExcel.Length; j++)
                             {
@@ -110,8 +107,7 @@ namespace InvoicingManagement
                 try
                 {
                     //生成销售单excel
-                    string filePath = "";
-                    filePath = Path.Combine(Application.StartupPath, "销售单.xls");
+                    string filePath = Path.Combine(Application.StartupPath, "销售单.xls");
 
                     Microsoft.Office.Interop.Excel.Application x1 = new Microsoft.Office.Interop.Excel.Application();
                     Microsoft.Office.Interop.Excel.Workbook book = x1.Workbooks.Open(filePath, missing
@@ -204,7 +200,7 @@ namespace InvoicingManagement
         {
             try
             {
-                decimal stillDebt = Math.Round(decimal.Parse(lb_SellUnpay.Text.ToString()) + decimal.Parse(tb_SellRepay.Text.ToString()), 1);
+                decimal stillDebt = Math.Round(decimal.Parse(lb_SellUnpay.Text) + decimal.Parse(tb_SellRepay.Text), 1);
                 lb_SellUnpayStill.Text = stillDebt.ToString();
                 if (stillDebt != 0)
                 {
@@ -426,7 +422,7 @@ namespace InvoicingManagement
                     //将数据写在数据库中
                     SQLiteCommand sQLiteCommand = new SQLiteCommand("UPDATE User SET UserPassword = @userPassword WHERE UserName = @userName", sqlConnection);
                     sQLiteCommand.Parameters.AddWithValue("@userPassword", hang.StrToMD5(tb_NewPwd.Text.Trim()));
-                    sQLiteCommand.Parameters.AddWithValue("@userName", Convert.ToString(hang.userNameStr));
+                    sQLiteCommand.Parameters.AddWithValue("@userName", hang.userNameStr);
                     sQLiteCommand.ExecuteNonQuery();
                     tran.Commit();
                     sqlConnection.Close();
@@ -482,16 +478,13 @@ namespace InvoicingManagement
             //重载数据
             storageRecordBt_Click(null, null);
 
-            IWorkbook hssfworkbook = null;
-            hssfworkbook = new HSSFWorkbook();
+            IWorkbook hssfworkbook = new HSSFWorkbook();
             //在webbook中添加sheet
-            ISheet sheet1 = null;
-            sheet1 = hssfworkbook.CreateSheet("入库明细");
+            ISheet sheet1 = hssfworkbook.CreateSheet("入库明细");
             //创建sheet的表头行
             IRow rowsheet1 = null;
             //创建文件流
-            String filePath = "";
-            filePath = Path.Combine(Application.StartupPath, "入库明细" + DateTime.Now.ToString("(yyyyMMddHHmmss)") + ".xls");
+            String filePath = Path.Combine(Application.StartupPath, "入库明细" + DateTime.Now.ToString("(yyyyMMddHHmmss)") + ".xls");
             //创建数据库连接
             SQLiteConnection sqlConnection = new SQLiteConnection("Data Source=" + dbPath + ";Password=" + dbPwd);
             sqlConnection.Open();
@@ -522,7 +515,7 @@ namespace InvoicingManagement
                     while (reader.Read())
                     {
                         //创建行，赋值
-                        rowsheet1 = (IRow)sheet1.CreateRow(rowID);
+                        rowsheet1 = sheet1.CreateRow(rowID);
 
                         for (int j = 0; j < fieldToExcel.Length; j++)
                         {

@@ -49,10 +49,6 @@ namespace InvoicingManagement
             }
             else if (operationTabC.SelectedTab.Text == "商品")
             {
-                List<string> aListOfTexts = new List<string>();
-                aListOfTexts.Add("aa");
-                aListOfTexts.Add("bb");
-
                 goodsDGV.ColumnCount = 10;
                 goodsDGV.Columns[0].Name = "编号";
                 goodsDGV.Columns[0].Width = 100;
@@ -511,7 +507,7 @@ namespace InvoicingManagement
             {
                 sqlstr = String.Format("SELECT GoodsName,GoodsCost,GoodsStock, GoodsSupplier FROM GoodsMessages WHERE GoodsName like '%{0}%'", EscapeSqlText(storageGoodsSearchTbText));
             }
-            int QueryResult = this.showMessages(storageGoodsDGV, sqlstr, 4);
+            this.showMessages(storageGoodsDGV, sqlstr, 4);
         }
         private void storageGoodsSearchTb_KeyUp(object sender, KeyEventArgs e)
         {
@@ -613,7 +609,7 @@ namespace InvoicingManagement
             {
                 // Amount paid minus invoice total, e.g. paid 100 against 120 gives -20. While
                 // either text does not parse, the empty catch leaves the label unchanged.
-                decimal amountUnpaid = decimal.Parse(storagePayTB.Text.ToString()) - decimal.Parse(storageTotalPriceLb.Text.ToString());
+                decimal amountUnpaid = decimal.Parse(storagePayTB.Text) - decimal.Parse(storageTotalPriceLb.Text);
                 storageUnpaidLb.Text = amountUnpaid.ToString();
                 // The label turns red while anything is unpaid and black again at zero.
                 if (amountUnpaid != 0) { storageUnpaidLb.ForeColor = System.Drawing.Color.Red; }

@@ -259,7 +259,7 @@ namespace InvoicingManagement
                 // Unpaid<0), so adding the repayment moves it toward zero. Example: owed -50 plus
                 // repayment 30 gives -20, rounded to one decimal. Unparsable input throws, and the
                 // catch resets the box to "0".
-                decimal still = Math.Round((decimal.Parse(lb_StorageUnpay.Text.ToString()) + decimal.Parse(tb_StorageRepay.Text.ToString())), 1);
+                decimal still = Math.Round((decimal.Parse(lb_StorageUnpay.Text) + decimal.Parse(tb_StorageRepay.Text)), 1);
                 lb_StorageUnpayStill.Text = still.ToString();
                 if (still != 0)
                 {
@@ -298,7 +298,7 @@ namespace InvoicingManagement
             {
                 sqlStr = string.Format("SELECT GoodsName, GoodsPrice, GoodsStock, GoodsDiscount, GoodsCost FROM GoodsMessages WHERE GoodsName like '%{0}%'", EscapeSqlText(str));
             }
-            int rwoCount = showMessages(sellGoodsDGV, sqlStr, 5);
+            showMessages(sellGoodsDGV, sqlStr, 5);
         }
 
         private void sellGoodsSearchTb_KeyUp(object sender, KeyEventArgs e)
@@ -408,7 +408,7 @@ namespace InvoicingManagement
                 // Pay minus the discounted total, rounded to one decimal, so a shortfall comes out
                 // negative. Example: pay 80 against a total of 100 gives -20, which is saved as
                 // Unpaid. Unparsable input throws and resets the box to "0".
-                decimal amountUnpaid = Math.Round((decimal.Parse(sellPayTb.Text.ToString()) - decimal.Parse(discountSellTotalPriceLb.Text.ToString())), 1);
+                decimal amountUnpaid = Math.Round((decimal.Parse(sellPayTb.Text) - decimal.Parse(discountSellTotalPriceLb.Text)), 1);
                 sellUnpaidLb.Text = amountUnpaid.ToString();
                 //如果结果是非零数，则将欠款字体设置为红色字体
                 if (amountUnpaid != 0)
@@ -546,9 +546,8 @@ namespace InvoicingManagement
         {
             SQLite sqlite = new SQLite(dbPath, dbPwd);
             sqlite.OpenConnection();
-            bool flag = false;
             // Only the remarks column (cell 7) is written back.
-            flag = sqlite.updateData(string.Format("UPDATE sellBill SET sellRemarks='{0}' WHERE OrderNumber = {1}", 
+            sqlite.updateData(string.Format("UPDATE sellBill SET sellRemarks='{0}' WHERE OrderNumber = {1}", 
                 EscapeSqlText(sellRecordDGV.CurrentRow.Cells[7].Value), sellRecordDGV.CurrentRow.Cells[0].Value));
             sqlite.CloseConnection();
         }

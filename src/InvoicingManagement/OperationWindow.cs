@@ -293,7 +293,6 @@ namespace InvoicingManagement
             SQLiteNamespace.SQLite SQLite = new SQLiteNamespace.SQLite(dbPath, dbPwd);
             SQLite.OpenConnection();
             string sqlStr = "";
-            bool SQLiteResult = false;
 
             //如果第一列有数据就表示已有数据，修改
             if (row.Cells[0].Value != null)
@@ -324,7 +323,7 @@ namespace InvoicingManagement
             //只有当以上if分支按执行才会执行“更新”或“新增”命令
             if (sqlStr != "")
             {
-                SQLiteResult = SQLite.updateData(sqlStr);
+                SQLite.updateData(sqlStr);
             }
 
             SQLite.CloseConnection();
@@ -425,10 +424,10 @@ namespace InvoicingManagement
             //减一表示扣除新增行
             int rowCount = DGV.Rows.Count - 1;
             //计算DataGridView中的数量和总价
-            decimal totalQuantity = new decimal(0,0,0,false,1);
-            decimal totalPrice = new decimal(0, 0, 0, false, 1);
-            decimal totalDiscountPrice = new decimal(0, 0, 0, false, 1);
-            decimal totalCost = new decimal(0, 0, 0, false, 1);
+            decimal totalQuantity = 0.0m;
+            decimal totalPrice = 0.0m;
+            decimal totalDiscountPrice = 0.0m;
+            decimal totalCost = 0.0m;
 
             for (int i = 0; i < rowCount; i++)
             {

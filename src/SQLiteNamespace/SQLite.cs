@@ -84,11 +84,9 @@ namespace SQLiteNamespace
         public SQLiteDataReader GetData(string sqlStr)
         {
             // The statement runs as given, with no parameters.
-            string dataSql = sqlStr;
-            SQLiteCommand dataCmd = new SQLiteCommand(dataSql, conn);
+            SQLiteCommand dataCmd = new SQLiteCommand(sqlStr, conn);
             // The reader needs the connection open, so read it fully before CloseConnection.
-            SQLiteDataReader objReader = dataCmd.ExecuteReader();
-            return objReader;
+            return dataCmd.ExecuteReader();
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace InvoicingManagement
 
         private void userPasswordBox_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyCode == Keys.Enter)
             {
                 loginBtn_Click(sender, e);
             }

@@ -182,7 +182,7 @@ namespace InvoicingManagement
                     x1.ScreenUpdating = true;
                     x1.AlertBeforeOverwriting = false;
                     book.Save();
-                    book.Close(false, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
+                    book.Close(false, missing, missing);
                 }
                 catch
                 {

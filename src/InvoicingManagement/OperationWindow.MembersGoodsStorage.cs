@@ -511,10 +511,9 @@ namespace InvoicingManagement
         }
         private void storageGoodsSearchTb_KeyUp(object sender, KeyEventArgs e)
         {
-            // Key value 13 is Enter. This grid does not allow added rows, so RowCount == 1 means
-            // exactly one match. That match is added to the invoice, and clearing the box reruns
-            // the search with empty text.
-            if (e.KeyValue == 13 && storageGoodsDGV.RowCount == 1) { storageGoodsDGV_DoubleClick(sender, e); storageGoodsSearchTb.Text = ""; }
+            // This grid does not allow added rows, so RowCount == 1 means exactly one match. That
+            // match is added to the invoice, and clearing the box reruns the search with empty text.
+            if (e.KeyCode == Keys.Enter && storageGoodsDGV.RowCount == 1) { storageGoodsDGV_DoubleClick(sender, e); storageGoodsSearchTb.Text = ""; }
         }
         #endregion
 

@@ -303,8 +303,8 @@ namespace InvoicingManagement
 
         private void sellGoodsSearchTb_KeyUp(object sender, KeyEventArgs e)
         {
-            // Enter (key 13) adds the item only when the search leaves exactly one match.
-            if (e.KeyValue == 13 && sellGoodsDGV.RowCount == 1)
+            // Enter adds the item only when the search leaves exactly one match.
+            if (e.KeyCode == Keys.Enter && sellGoodsDGV.RowCount == 1)
             {
                 // The null arguments are unused; this relies on the single match being the current
                 // row.

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace InvoicingManagement.Tests
 {
-    /// <summary>Stock-in, sale and their records (jobs 6 to 9), run as a user's clicks and edits fire them.</summary>
+    /// <summary>Stock-in, sale and their records, run as a user's clicks and edits fire them.</summary>
     public class OrderTests : ProgramTest
     {
         private const string BelowZero = "该操作会令库存小于0，故无法进行！";
